@@ -243,10 +243,8 @@ public class JobTests
 	[Fact]
 	public void MissionSixGoesStepByStepToTheFinalAction()
 	{
-		Mission(6);
-		Walk();
+		MissionSixFirstStop();
 		Assert.Equal(0, MainGameInfo.currentStepIndex);
-		Do("tap OnMeleeAttack", "wait 4.5");
 		for (int step = 1; step <= 4; step++)
 		{
 			int i = step;

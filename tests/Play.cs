@@ -64,6 +64,17 @@ static class Play
 		if (MainGameInfo.standFlag) Do("tap OnStandAction");
 	}
 
+	/// <summary>From the menu, mission n with its briefing skipped, every enemy shot and the clear panel up.</summary>
+	public static void Clear(int n) => Do("mission " + n, "tap OnSkipBriefing", "tap OnStandAction", "fire", "wait 2", "release", "wait 3.6");
+
+	/// <summary>Mission 6 walked to its first stop, its wall broken through and the stand button back.</summary>
+	public static void MissionSixFirstStop()
+	{
+		Mission(6);
+		Walk();
+		Do("tap OnMeleeAttack", "wait 4.5");
+	}
+
 	/// <summary>Taps the go button and waits for the walk to stop.</summary>
 	public static void Walk()
 	{

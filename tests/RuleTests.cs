@@ -83,15 +83,15 @@ public class RuleTests
 	public void ClearedMissionsKeepTheHighestLevelClampedToSixAndItLastsToTheNextRun()
 	{
 		Start(savedLevel: 5);
-		Do("mission 1", "tap OnSkipBriefing", "tap OnStandAction", "fire", "wait 2", "release", "wait 3.6");
+		Clear(1);
 		Assert.Equal((5, 5), (MainGameInfo.maxLevelIndex, PlayerPrefs.GetInt("MaxLevelIndex")));
 
 		Start(savedLevel: 9);
-		Do("mission 1", "tap OnSkipBriefing", "tap OnStandAction", "fire", "wait 2", "release", "wait 3.6");
+		Clear(1);
 		Assert.Equal((6, 9), (MainGameInfo.maxLevelIndex, PlayerPrefs.GetInt("MaxLevelIndex")));
 
 		Start();
-		Do("mission 2", "tap OnSkipBriefing", "tap OnStandAction", "fire", "wait 2", "release", "wait 3.6");
+		Clear(2);
 		MainGameInfo.maxLevelIndex = 0;
 		Host.Start();
 		Assert.Equal(3, MainGameInfo.maxLevelIndex);
@@ -121,9 +121,7 @@ public class RuleTests
 	[Fact]
 	public void MissionSixHidesGoAndTheNextStopUntilTheStepsEnemiesAreDown()
 	{
-		Mission(6);
-		Walk();
-		Do("tap OnMeleeAttack", "wait 4.5");
+		MissionSixFirstStop();
 		Shoot(() => MainGameInfo.checkingAIFlag[1]);
 		Walk();
 		Shoot(() => MainGameInfo.checkingAIFlag[2]);
