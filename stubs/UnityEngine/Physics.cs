@@ -104,7 +104,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public float mass = 1;
-		public bool useGravity = true;
 		internal bool touching;
 
 		/// <summary>As Unity's default force mode over one 0.02 s physics step.</summary>
@@ -142,7 +141,7 @@ namespace UnityEngine
 			foreach (Rigidbody body in Engine.Components<Rigidbody>())
 			{
 				if (body.touching) continue;
-				if (body.useGravity) body.velocity += gravity * dt;
+				body.velocity += gravity * dt;
 				body.transform.position += body.velocity * dt;
 				Collider own = body.GetComponent<Collider>();
 				Collider other = own == null ? null : Colliders().Find(c => !c.isTrigger && c.gameObject != body.gameObject && own.Overlaps(c));
