@@ -43,8 +43,8 @@ public static class Host
 			case "wait":
 				Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
 				break;
-			case "tap" when GameObject.Find("GameManager") != null:
-				GameObject.Find("GameManager").SendMessage(rest, SendMessageOptions.RequireReceiver);
+			case "tap" when GameObject.Find("GameManager") is GameObject manager:
+				manager.SendMessage(rest, SendMessageOptions.RequireReceiver);
 				Engine.Step();
 				break;
 			case "fire" or "release" or "aim" when touch == null:
@@ -69,8 +69,8 @@ public static class Host
 			case "list":
 				Console.WriteLine(string.Join(", ", UnityEngine.Object.FindObjectsOfType<GameObject>().Select(go => go.name)));
 				break;
-			case "show" when GameObject.Find(rest) != null:
-				Show(GameObject.Find(rest));
+			case "show" when GameObject.Find(rest) is GameObject shown:
+				Show(shown);
 				break;
 			case "info":
 				foreach (FieldInfo field in typeof(MainGameInfo).GetFields()) Console.WriteLine(field.Name + " = " + Text(field.GetValue(null)));
