@@ -340,6 +340,10 @@ public class EventHandler : MonoBehaviour {
 						stand_Aim.GetComponent<UISprite>().color = new Color(1.0f,1.0f,1.0f,1.0f);
 					}
 				}
+				else
+				{
+					stand_Aim.GetComponent<UISprite>().color = new Color(1.0f,1.0f,1.0f,1.0f);
+				}
 			}
 			if(!GlobalInfo.MainGameInfo.auto_Reloadingflag)
 			{

@@ -621,9 +621,10 @@ public class PlayerBehaviour : MonoBehaviour
     /// </summary>
     public void OnGrenadeAttacked()
     {
-        // Makes this one hit cost 10. If OnDamage counts it, decVal returns to minVal.
+        // Makes this one hit cost 10. Counted or not, decVal returns to minVal after it.
         this.decVal = 10f;
         OnDamage();
+        this.decVal = this.minVal;
     }
 
     /// <summary>

@@ -33,8 +33,11 @@ public class SplashBehaviour : MonoBehaviour
     {
         //display splash image and load the next scene.
         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.splashImage);
-        // Loads build index 1 as soon as the splash image has been drawn.
-        Application.LoadLevel(1);
+        // Loads build index 1 once the splash image has been drawn on screen.
+        if (Event.current.type == EventType.Repaint)
+        {
+            Application.LoadLevel(1);
+        }
     }
     #endregion
 }

@@ -9,8 +9,10 @@ public class JobTests
 	[Fact]
 	public void SplashReadsProgressAndLoadsTheMenu()
 	{
+		int asked = Engine.levelRequests;
 		Start(savedLevel: 3);
 		Assert.Equal(3, MainGameInfo.maxLevelIndex);
+		Assert.Equal(asked + 1, Engine.levelRequests);
 		Assert.True(On("GuiScale"));
 		Assert.False(On("Splash"));
 	}
